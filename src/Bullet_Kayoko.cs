@@ -1,0 +1,62 @@
+using UnityEngine;
+
+public class Bullet_Kayoko : Bullet
+{
+    Rigidbody2D rigid;
+
+    void Awake()
+    {
+        rigid = GetComponent<Rigidbody2D>();
+    }
+    public new void Init(float damage, int per, Vector3 dir, float critical, float size, bool cricheck)
+    {
+        this.damage = damage;
+        this.per = per;
+        this.cricheck = cricheck;
+        this.critical = critical;
+        this.size = size;
+        gameObject.GetComponent<Transform>().localScale = new Vector3(size, size, size);
+        if (per >= 0)
+        {
+            rigid.velocity = dir * 10f;
+        }
+    }
+    new void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (!collision.CompareTag("Enemy") || per == -100)
+        {
+            return;
+        }
+
+        // The hit effect is parented to the enemy so it follows that enemy.
+        Transform effct = GameManager.instance.pool.Get(prefabId).transform;
+        effct.position = transform.position;
+        effct.parent = collision.transform;
+        
+
+        // Crowd control is applied only to an enemy that has an Enemy component and health above
+        // zero.
+        if (collision.GetComponent<Enemy>() && collision.GetComponent<Enemy>().health > 0)
+        {
+            collision.GetComponent<Enemy>().CC();
+        }
+
+        per--;
+
+        if (per < 0)
+        {
+            rigid.velocity = Vector2.zero;
+            gameObject.SetActive(false);
+        }
+    }
+
+    new void OnTriggerExit2D(Collider2D collision)
+    {
+        if (!collision.CompareTag("Area") || per == -100)
+        {
+            return;
+        }
+        gameObject.SetActive(false);
+
+    }
+}

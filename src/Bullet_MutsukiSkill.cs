@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class Bullet_MutsukiSkill : Bullet
+{
+    Rigidbody2D rigid;
+
+    void Awake()
+    {
+        rigid = GetComponent<Rigidbody2D>();
+    }
+    public new void Init(float damage, int per, Vector3 dir, float critical, float size, bool cricheck)
+    {
+        this.damage = damage;
+        // Assigns the parameter, so the velocity check below always passes.
+        per = 0;
+        this.cricheck = cricheck;
+        this.critical = critical;
+        // The stored size is doubled while the scale uses the argument, so the explosion is twice
+        // the bullet's size.
+        this.size = size * 2f;
+        gameObject.GetComponent<Transform>().localScale = new Vector3(size, size, size);
+        if (per >= 0)
+        {
+            rigid.velocity = dir * 5f;
+        }
+        
+    }
+    new void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (!collision.CompareTag("Enemy") || per == -100)
+        {
+            return;
+        }
+
+        Transform boom = GameManager.instance.pool.Get(prefabId).transform;
+        boom.position = transform.position;
+        // Each hit spawns an explosion at 3x damage, e.g. 10 becomes 30.
+        boom.GetComponent<Explosion>().Init(3*damage, critical, size, false);
+        per--;
+
+        if (per < 0)
+        {
+            rigid.velocity = Vector2.zero;
+            gameObject.SetActive(false);
+        }
+    }
+
+    new void OnTriggerExit2D(Collider2D collision)
+    {
+        if (!collision.CompareTag("Area") || per == -100)
+        {
+            return;
+        }
+        gameObject.SetActive(false);
+
+    }
+}

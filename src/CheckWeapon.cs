@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CheckWeapon : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

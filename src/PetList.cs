@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class PetList : MonoBehaviour
+{
+    public GameObject[] prefabs;
+    List<GameObject>[] pools;
+
+    void Awake()
+    {
+        // There is one list per prefab, sharing the same index.
+        pools = new List<GameObject>[prefabs.Length];
+
+        for (int i = 0; i < pools.Length; i++)
+        {
+            pools[i] = new List<GameObject>();
+        }
+    }
+
+    /// <summary>
+    /// Reactivates the first inactive object in that pool. Otherwise it creates one under this
+    /// transform. Pools only grow, and index must be within prefabs.
+    /// </summary>
+    public GameObject Get(int index)
+    {
+        GameObject select = null;
+        //선택한 풀의 놀고 있는(비활성화 된) 게임 오브젝트 접근
+
+        //발견하면? 선택한 게임 오브젝트 필요 없는 것 처럼 처리
+        foreach (GameObject Item in pools[index])
+        {
+            if (!Item.activeSelf)
+            {
+                select = Item;
+                select.SetActive(true);
+                break;
+            }
+        }
+
+        if (!select)
+        {
+            //발견 못하면 새로 생성 
+            select = Instantiate(prefabs[index], transform);
+            pools[index].Add(select);
+        }
+
+        return select;
+    }
+}
