@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class ShopAchive : MonoBehaviour
+public class AchiveManager : MonoBehaviour
 {
     /// <summary>
     /// Order matters, because each value's index picks the lockCharacter, unlockCharacter and
