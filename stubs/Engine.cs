@@ -38,6 +38,11 @@ namespace UnityEngine
         }
 
         internal static List<GameObject> world = new List<GameObject>();
+
+        /// <summary>
+        /// Every object of the loaded scenes, in creation order.
+        /// </summary>
+        public static IEnumerable<GameObject> All => world.ToArray();
         internal static List<Routine> routines = new List<Routine>();
         internal static bool loading;
         static readonly Dictionary<int, (string name, Action build)> scenes = new Dictionary<int, (string, Action)>();
@@ -64,7 +69,7 @@ namespace UnityEngine
         /// </summary>
         public static void Reset()
         {
-            world.ForEach(go => go.destroyed = true);
+            world.ForEach(go => go.components.ForEach(c => c.destroyed = go.destroyed = true));
             world.Clear();
             routines.Clear();
             doomed.Clear();
@@ -212,7 +217,7 @@ namespace UnityEngine
 
         internal static void Enable(GameObject go)
         {
-            if (go.asset || !go.activeInHierarchy) return;
+            if (loading || go.asset || !go.activeInHierarchy) return;
             WakeObject(go);
             foreach (Transform child in go.transform.children.ToArray())
             {
