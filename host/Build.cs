@@ -70,7 +70,7 @@ static class Build
     public static GameObject Prefab(GameObject go) => Engine.Prefab(go);
 
     public static Sprite Sprite() => new Sprite { name = "blank" };
-    public static Sprite[] Sprites(int count) => Enumerable.Range(0, count).Select(_ => Sprite()).ToArray();
+    public static Sprite[] Sprites(int count) => Enumerable.Range(0, count).Select(i => new Sprite { name = "blank" + i }).ToArray();
     public static AudioClip Clip(string name) => new AudioClip { name = name };
 
     /// <summary>
@@ -103,6 +103,7 @@ static class Build
         {
             ItemData data = Read<ItemData>(node);
             data.name = (string)node["name"];
+            data.itemIcon = new Sprite { name = data.name };
             if (node["pool"] is JsonNode index) data.projectile = pool.prefabs[(int)index];
             items[data.name] = data;
         }

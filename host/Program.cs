@@ -143,7 +143,8 @@ public static class Program
                 case Text t: text += $" text \"{t.text}\""; break;
                 case TMPro.TextMeshPro t: text += $" text \"{t.text}\""; break;
                 case Selectable s: text += $" interactable {s.interactable}"; break;
-                case Image i: text += $" alpha {i.color.a:0.##}"; break;
+                case Image i: text += $" sprite {Value(i.sprite)}, alpha {i.color.a:0.##}"; break;
+                case SpriteRenderer r: text += $" sprite {Value(r.sprite)}"; break;
                 case Transform t: text += $" position {t.position}, scale {t.localScale}"; break;
                 case MonoBehaviour:
                     foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
@@ -153,7 +154,8 @@ public static class Program
                     break;
             }
         }
-        return text;
+        string[] children = go.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray();
+        return children.Length > 0 ? text + "\n  active children: " + string.Join(", ", children) : text;
     }
 
     static string Value(object value) => value switch
