@@ -67,7 +67,7 @@ static class Weapons
             Shot<EnemyBullet>("Enemy Bullet", tag: "EnemyBullet"),                                // 28
             // 29: never Init'd, so damage and size stay as set; per -100 keeps the Area exit from
             // turning it off when its collider blinks.
-            Shot<Bullet_MariAura>("Mari Aura", 2.5f, b => { b.damage = 1; b.per = -100; b.size = 1; }),
+            Shot<Bullet_MariAura>("Mari Aura", 2.5f, b => { b.per = -100; b.size = 1; }, "Untagged"),
         };
 
         // Effects: the skill hits (the prefabId of Bullet_MomoiSkill, Bullet_MidoriSkill), then the
