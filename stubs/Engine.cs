@@ -232,6 +232,7 @@ namespace UnityEngine
                 if (child.gameObject.activeSelf) Disable(child.gameObject);
             }
             routines.RemoveAll(r => r.owner.gameObject == go);
+            foreach (Collider2D c in go.components.OfType<Collider2D>().ToArray()) Physics2D.Forget(c);
             foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
             {
                 if (mb.awoken && mb.enabled) Call(mb, "OnDisable", null);

@@ -224,6 +224,7 @@ namespace UnityEngine
             {
                 if (isEnabled == value) return;
                 isEnabled = value;
+                if (!value && this is Collider2D c) Physics2D.Forget(c);
                 if (this is MonoBehaviour mb && mb.awoken && gameObject.activeInHierarchy)
                 {
                     Engine.Call(mb, value ? "OnEnable" : "OnDisable", null);

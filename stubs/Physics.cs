@@ -141,21 +141,34 @@ namespace UnityEngine
                     else stays.Add((all[i], all[j]));
                 }
             }
-            foreach ((Collider2D a, Collider2D b) in now.Where(p => !touching.Contains(p)).ToArray())
+            HashSet<(Collider2D, Collider2D)> before = touching;
+            touching = now;
+            foreach ((Collider2D a, Collider2D b) in now.Where(p => !before.Contains(p)).ToArray())
             {
-                Send(a, "OnTriggerEnter2D", b);
-                Send(b, "OnTriggerEnter2D", a);
+                if (touching.Contains((a, b))) Send(a, "OnTriggerEnter2D", b);
+                if (touching.Contains((a, b))) Send(b, "OnTriggerEnter2D", a);
             }
-            foreach ((Collider2D a, Collider2D b) in touching.Where(p => !now.Contains(p)).ToArray())
+            foreach ((Collider2D a, Collider2D b) in before.Where(p => !now.Contains(p)).ToArray())
             {
                 Send(a, "OnTriggerExit2D", b);
                 Send(b, "OnTriggerExit2D", a);
             }
-            touching = now;
             foreach ((Collider2D a, Collider2D b) in stays)
             {
                 Send(a, "OnCollisionStay2D", new Collision2D { collider = b });
                 Send(b, "OnCollisionStay2D", new Collision2D { collider = a });
+            }
+        }
+
+        /// <summary>
+        /// A collider turned off or deactivated leaves its contacts at once; the other side hears of it.
+        /// </summary>
+        internal static void Forget(Collider2D c)
+        {
+            foreach ((Collider2D a, Collider2D b) in touching.Where(p => p.Item1 == c || p.Item2 == c).ToArray())
+            {
+                touching.Remove((a, b));
+                Send(a == c ? b : a, "OnTriggerExit2D", c);
             }
         }
 
