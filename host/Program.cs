@@ -132,6 +132,7 @@ public static class Program
 
     public static string Show(string name)
     {
+        if (name == "Screen") return $"Screen: fullScreen {Screen.fullScreen}";
         GameObject go = Find(name);
         if (go == null) return $"no object {name}";
         string text = $"{name}: {(go.activeInHierarchy ? "active" : "inactive")}";
@@ -144,6 +145,7 @@ public static class Program
                 case TMPro.TextMeshPro t: text += $" text \"{t.text}\""; break;
                 case Selectable s: text += $" interactable {s.interactable}"; break;
                 case Image i: text += $" sprite {Value(i.sprite)}, alpha {i.color.a:0.##}"; break;
+                case AudioSource a: text += $" volume {a.volume:0.##}, playing {a.isPlaying}"; break;
                 case SpriteRenderer r: text += $" sprite {Value(r.sprite)}"; break;
                 case Transform t: text += $" position {t.position}, scale {t.localScale}"; break;
                 case MonoBehaviour:

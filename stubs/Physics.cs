@@ -21,7 +21,6 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public bool simulated = true;
-        public float mass = 1;
         [NonSerialized] internal Vector2? target;
 
         public Vector2 position
@@ -34,7 +33,7 @@ namespace UnityEngine
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
-            velocity += mode == ForceMode2D.Impulse ? force / mass : force * Time.fixedDeltaTime / mass;
+            velocity += mode == ForceMode2D.Impulse ? force : force * Time.fixedDeltaTime;
         }
     }
 
