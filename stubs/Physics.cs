@@ -144,8 +144,8 @@ namespace UnityEngine
             touching = now;
             foreach ((Collider2D a, Collider2D b) in now.Where(p => !before.Contains(p)).ToArray())
             {
-                if (touching.Contains((a, b))) Send(a, "OnTriggerEnter2D", b);
-                if (touching.Contains((a, b))) Send(b, "OnTriggerEnter2D", a);
+                Send(a, "OnTriggerEnter2D", b);
+                Send(b, "OnTriggerEnter2D", a);
             }
             foreach ((Collider2D a, Collider2D b) in before.Where(p => !now.Contains(p)).ToArray())
             {

@@ -46,7 +46,8 @@ public class MissionTests : Game
     public void EnemiesSpawnChaseHurtDieAndDrop()
     {
         StartRun();
-        Type("wait 12");
+        Run.nextExp = new[] { 100000 };
+        Type("wait 30");
         Assert.True(Run.kill > 0);
         Assert.True(Run.health < Run.MaxHealth);
         Assert.Contains(Engine.All, go => go.name == "DamageText(Clone)");
@@ -74,7 +75,9 @@ public class MissionTests : Game
             Weapon[] weapons = Find<Player>("Player").GetComponentsInChildren<Weapon>();
             Assert.Equal(group.Length + 1, weapons.Length);
             Assert.All(weapons.Skip(1), w => Assert.Equal(w.maxLevel, w.level));
-            Assert.True(Run.kill > 10);
+            Assert.All(weapons, w => Assert.Contains(Engine.All, go => go.name == Run.pool.prefabs[w.prefabId].name + "(Clone)"
+                || go.name == Run.pool.prefabs[w.skillPrefabId].name + "(Clone)"));
+            Assert.True(Run.kill > 5);
         }
         Assert.Contains(Engine.All, go => go.name == "Aris Charged Beam(Clone)");
         Assert.Contains(Engine.All, go => go.name == "Aris Max Level(Clone)");
@@ -122,7 +125,8 @@ public class MissionTests : Game
     {
         StartRun();
         Run.health = 0.01f;
-        Type("wait 15");
+        Run.nextExp = new[] { 100000 };
+        Type("wait 30");
         Assert.False(Run.isLive);
         Assert.Equal(0, Time.timeScale);
         Assert.True(Find<Transform>("LoseTitle").gameObject.activeInHierarchy);

@@ -66,12 +66,13 @@ public class RewardTests : Game
         GameObject gem = Run.dropItemManager.Get(3);
         gem.GetComponent<DropItem>().Init(1, 0);
         gem.transform.position = player.transform.position + new Vector3(8, 8, 0);
-        Type("wait 1");
+        Type("wait 2.5");
         Enemy enemy = Engine.All.Select(go => go.GetComponent<Enemy>()).First(e => e != null && e.isLive);
         enemy.transform.position = player.transform.position + Vector3.right;
+        float speed = enemy.speed;
         Type("wait 0.04");
-        Assert.Equal(0.75f, enemy.speed);
-        Type("wait 11");
+        Assert.Equal(speed / 2, enemy.speed);
+        Type("wait 10");
         Assert.True(Run.gold >= 2);
         Assert.True(Run.exp >= 1, "the robot pulled the gem in");
         Assert.Contains(Engine.All, go => go.name == "Iroha Tank Shell(Clone)");
