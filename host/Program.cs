@@ -29,7 +29,16 @@ public static class Program
         while (!Engine.quitRequested && (line = Console.ReadLine()) != null)
         {
             Console.WriteLine("> " + line);
-            string result = Command(line);
+            string result;
+            try
+            {
+                result = Command(line);
+            }
+            catch (Exception e)
+            {
+                Engine.Report(e);
+                result = "failed: " + line;
+            }
             Flush();
             Console.WriteLine(result);
         }

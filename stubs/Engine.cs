@@ -285,7 +285,7 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void Report(Exception e)
+        public static void Report(Exception e)
         {
             errors.Add(e);
             Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
