@@ -308,7 +308,7 @@ namespace UnityEngine
             Routine r = new Routine { owner = owner, body = body };
             if (!owner.gameObject.activeInHierarchy)
             {
-                Debug.LogError($"Coroutine couldn't be started because the the game object '{owner.name}' is inactive!");
+                Debug.LogError($"Coroutine couldn't be started because the game object '{owner.name}' is inactive!");
                 r.handle.done = true;
                 return r.handle;
             }
