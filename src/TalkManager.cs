@@ -42,6 +42,7 @@ public class TalkManager : MonoBehaviour
         // non-NPC objects carry no suffix.
         talkData.Add(1000, new string[] { "안녕하세요:0" , "오늘도 좋은하루입니다:1"});
         talkData.Add(100, new string[] { "누군가의 방패이다" });
+        talkData.Add(5000, new string[] { "평범한 물뿌리개이다" });
         talkData.Add(1010,new string[] { "평안하신지요:0" , "혹시 시간이 되신다면 도와주지않으시겠습니까:0" , "이곳에 있는 불량배들좀 회개을 부탁드립니다:1"});
         talkData.Add(1011, new string[] { "감사합니다:0" });
         

@@ -32,6 +32,15 @@ public class RuleTests : Game
         Assert.Equal("평안하신지요:0", talk.GetTalk(1013, 0));
         Assert.Equal("안녕하세요:0", talk.GetTalk(1030, 0));
         Assert.Null(talk.GetTalk(1011, 1));
+        Run.nextExp = new[] { 100000 };
+        Run.health = 100000;
+        Type("move 1 1", "wait 1.2", "move 0 0", "wait 0.1", "jump", "jump", "jump", "jump", "jump", "jump");
+        Assert.Equal(2, Find<QuestManager>("QuestManager").questActionIndex);
+        Type("move -1 0", "wait 1.7", "move 0 0", "jump");
+        Assert.Equal("평범한 물뿌리개이다", Find<UnityEngine.UI.Text>("TalkText").text);
+        Type("jump");
+        Assert.False(Find<Transform>("TalkPanel").gameObject.activeSelf);
+        Assert.Equal(2, Find<QuestManager>("QuestManager").questActionIndex);
     }
 
     [Fact]
