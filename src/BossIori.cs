@@ -142,6 +142,8 @@ public class BossIori : EnemyBoss
             spriter.sortingOrder = 1;
             anim.SetBool("Dead", true);
             GameManager.instance.kill++;
+            // A running ExSkill would keep moving and firing the dead boss.
+            StopAllCoroutines();
 
             // Only a death with the second-phase animator drops a box. The kill count and KillExp
             // still run on both deaths.

@@ -11,8 +11,8 @@ public class Bullet_ShirokoSkill : Bullet
     public new void Init(float damage, int per, Vector3 dir, float critical, float size, bool cricheck)
     {
         this.damage = damage;
-        // Assigns the parameter, so the velocity check below always passes.
-        per = 0;
+        // A skill bullet bursts on its first hit, whatever pierce count it is given.
+        this.per = 0;
         this.cricheck = cricheck;
         this.critical = critical;
         // The stored size is 1.5x the bullet's scale and is passed on to the explosion.

@@ -24,6 +24,7 @@ public class CharacterSelect : MonoBehaviour
     public void GameStart(int id)
     {
         GameManager.instance.playerId = id;
+        GameManager.instance.MaxHealth *= Character.health;
         GameManager.instance.health = GameManager.instance.MaxHealth;
 
         GameManager.instance.player.gameObject.SetActive(true);

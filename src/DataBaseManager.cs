@@ -59,9 +59,9 @@ public class DataBaseManager : MonoBehaviour
         gameManager.kill = 0;
         gameManager.gold = 0;
 
-        // Uses whichever playerId is set at this moment. For example, base 100 plus _pmaxHealth
-        // 20, times 1.2 for id 7, gives 144.
-        gameManager.MaxHealth = (gameManager.MaxHealth+loadManager.playerData._pmaxHealth)* Character.health;
+        // Starts again from base 100 plus the shop bonus; CharacterSelect.GameStart applies the
+        // character's factor. For example, 100 plus _pmaxHealth 20, times 1.2 for id 7, gives 144.
+        gameManager.MaxHealth = 100 + loadManager.playerData._pmaxHealth;
     }
 
     public void GameOver()

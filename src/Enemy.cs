@@ -225,11 +225,16 @@ public class Enemy : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops the enemy for 1.5 s, then restores the speed saved at the start.
+    /// Stops the enemy for 1.5 s, then restores the speed saved at the start. A CC while one is
+    /// running adds nothing, so the first one restores the real speed.
     /// </summary>
     IEnumerator Slow()
     {
         float bfspeed = speed;
+        if (bfspeed == 0)
+        {
+            yield break;
+        }
         speed = 0;
         yield return new WaitForSeconds(1.5f);
         speed = bfspeed;

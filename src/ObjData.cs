@@ -35,7 +35,9 @@ public class ObjData : MonoBehaviour
     }
     void OnTriggerExit2D(Collider2D collision)
     {
-        // Any collider leaving clears scanObj, not only the player's.
+        if (!collision.CompareTag("Player"))
+            return;
+
         scanObj = null;
     }
 }

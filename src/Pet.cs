@@ -60,10 +60,9 @@ public class Pet : MonoBehaviour
         // The pet moves at a fixed 3 units per second.
         Vector2 next_pos = target_dir.normalized * 3 * Time.fixedDeltaTime;
 
-        // The pet moves only when both the x and y gaps exceed distance. A target straight above
-        // at any range leaves it idle.
+        // The pet moves when either the x or the y gap exceeds distance.
         if (Mathf.Abs(rigid.position.x - target.position.x) > distance
-            && Mathf.Abs(rigid.position.y - target.position.y) > distance)
+            || Mathf.Abs(rigid.position.y - target.position.y) > distance)
         {
             rigid.MovePosition(rigid.position + next_pos);
             // Clearing velocity leaves MovePosition as the only source of movement.

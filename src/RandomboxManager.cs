@@ -168,6 +168,12 @@ public class RandomboxManager : MonoBehaviour
              AddSpecialItem(spUiSlotindex, ranitem, ranitem.icon);
              return;
          }
+         // With every card held there is nothing to draw.
+         if (specialItemSlots.Count == spItem.Length)
+         {
+             Hide();
+             return;
+         }
          do
          {
              int random = UnityEngine.Random.Range(0, spItem.Length);
@@ -181,10 +187,11 @@ public class RandomboxManager : MonoBehaviour
              }
              else
              {
-                 // The cap is checked after an unheld card is found. A capped draw leaves every
-                 // card hidden while the panel stays scaled in.
-                 if (specialIndex > maxsp)
+                 // The cap is checked after an unheld card is found. A capped draw closes the panel
+                 // and resumes the game, as a card click would.
+                 if (specialIndex >= maxsp)
                  {
+                     Hide();
                      return;
                  }
                  spItem[random].gameObject.SetActive(true);
@@ -224,6 +231,13 @@ public class RandomboxManager : MonoBehaviour
             return;
         }
 
+        // Two unheld cards are needed, or the draw below would never end.
+        if (spItem.Length - specialItemSlots.Count < 2)
+        {
+            Hide();
+            return;
+        }
+
         int[] ran = new int[2];
         while(true)
         {
@@ -249,8 +263,9 @@ public class RandomboxManager : MonoBehaviour
         }
         {
             // The cap is checked once for the pair, and both cards are then added.
-            if (specialIndex > maxsp)
+            if (specialIndex + 2 > maxsp)
             {
+                Hide();
                 return;
             }
 
@@ -295,7 +310,7 @@ public class RandomboxManager : MonoBehaviour
             }
             else
             {
-                if (uniqeIndex > maxuni)
+                if (uniqeIndex >= maxuni)
                 {
                     return;
                 }
@@ -303,6 +318,6 @@ public class RandomboxManager : MonoBehaviour
                 AddUniqeItem(uniUiSlotindex, uniqeItem[random], uniqeItem[random].icon);
                 break;
             }
-        } while (true);
+        } while (uniqItemSlots.Count < uniqeItem.Length);
     }
 }

@@ -37,9 +37,8 @@ public class Special_drone : MonoBehaviour
         Vector2 nextVec = dirVec.normalized * 3f * Time.fixedDeltaTime;
 
 
-        // Moves only while more than 2 units away on both axes, so being close on either axis
-        // alone stops the drone.
-        if (Mathf.Abs(rigid.position.x - target.position.x) > distance &&
+        // Moves while more than 2 units away on either axis.
+        if (Mathf.Abs(rigid.position.x - target.position.x) > distance ||
             Mathf.Abs(rigid.position.y - target.position.y) > distance)
         {
             rigid.MovePosition(rigid.position + nextVec);

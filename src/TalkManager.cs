@@ -64,9 +64,14 @@ public class TalkManager : MonoBehaviour
     {
 
         // Fallback for an id with no lines: first try it with the last digit cleared (1012 ->
-        // 1010), then with the last two digits cleared (1012 -> 1000).
+        // 1010), then with the last two digits cleared (1012 -> 1000). An id with neither has no
+        // lines, which ends the talk.
         if (!talkData.ContainsKey(id))
         {
+            if (id % 100 == 0)
+            {
+                return null;
+            }
             if (!talkData.ContainsKey(id - id % 10)) 
             {
                 return GetTalk(id-id%100, talkIndex); // 퀘스트 첫 대사 없을 때

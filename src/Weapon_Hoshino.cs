@@ -17,14 +17,12 @@ public class Weapon_Hoshino : Weapon
 
         if (timer > weaponRate)
         {
-            // At max level both this branch and the else branch below run in the same frame, since
-            // level then fails the level < maxLevel test.
             if (level == maxLevel)
             {
                 timer = 0f;
                 StartCoroutine(Maxlevel());
             }
-            if (level >= 5 && level < maxLevel)
+            else if (level >= 5 && level < maxLevel)
             {
                 timer = 0f;
                 StartCoroutine(Mlevel());
@@ -75,8 +73,7 @@ public class Weapon_Hoshino : Weapon
     public void LevelUp(float damage, int count, float weaponRate, float critical, float size)
     {
         this.damage = damage * Character.Damage;
-        // Adds the player's count on every level-up, so the player bonus stacks once per level.
-        this.count += count + player.count;
+        this.count += count;
         this.weaponRate = weaponRate * player.weaponRate;
         this.critical = critical + player.critical;
         this.size = size;

@@ -99,10 +99,13 @@ public class Weapon_Nonomi : Weapon
 
     void NonomiShot()  
     {
-        // Returning here also skips the Invoke, so the chain stops while bulletCount keeps its
-        // value. The next chain then starts partway through its count.
+        // Returning here also skips the Invoke, so the chain stops and the next one starts from
+        // its first shot.
         if (!player.scanner.nearestTarget)
+        {
+            bulletCount = 0;
             return;
+        }
 
         Vector3 targetPos = player.scanner.nearestTarget.position;
         Vector3 dir = targetPos - transform.position;

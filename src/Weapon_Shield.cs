@@ -22,7 +22,7 @@ public class Weapon_Shield : Weapon
 
     public void LevelUp(float damage, int count, float weaponSpeed, float critical, float size)
     {
-        this.damage = damage * Character.Damage * GameManager.instance.player.damage;
+        this.damage = damage * Character.Damage;
         this.count += count;
         this.weaponSpeed = weaponSpeed;
         this.critical = critical;

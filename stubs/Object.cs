@@ -239,6 +239,7 @@ namespace UnityEngine
         [NonSerialized] internal bool started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine);
+        public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.owner == this);
         public void Invoke(string methodName, float time) { StartCoroutine(Delayed(methodName, time)); }
 
         IEnumerator Delayed(string methodName, float time)
