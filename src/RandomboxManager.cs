@@ -299,6 +299,11 @@ public class RandomboxManager : MonoBehaviour
             AddUniqeItem(uniUiSlotindex, ranitem, ranitem.icon);
             return;
         }
+        if (uniqItemSlots.Count == uniqeItem.Length)
+        {
+            Hide();
+            return;
+        }
         do
         {
             int random = UnityEngine.Random.Range(0, uniqeItem.Length);
@@ -312,12 +317,13 @@ public class RandomboxManager : MonoBehaviour
             {
                 if (uniqeIndex >= maxuni)
                 {
+                    Hide();
                     return;
                 }
                 uniqeItem[random].gameObject.SetActive(true);
                 AddUniqeItem(uniUiSlotindex, uniqeItem[random], uniqeItem[random].icon);
                 break;
             }
-        } while (uniqItemSlots.Count < uniqeItem.Length);
+        } while (true);
     }
 }

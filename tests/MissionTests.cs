@@ -54,6 +54,16 @@ public class MissionTests : Game
         Assert.Contains(Engine.All, go => go.name == "ExpGem(Clone)" && go.activeSelf);
         Enemy[] enemies = Engine.All.Select(go => go.GetComponent<Enemy>()).Where(e => e != null).ToArray();
         Assert.True(enemies.Length < Run.kill + enemies.Count(e => e.isLive && e.gameObject.activeSelf), "a dead enemy went back to the pool");
+
+        // A second stun while the first runs still gives the speed back.
+        Enemy stunned = enemies.First(e => e.isLive && e.gameObject.activeSelf);
+        stunned.health = 100000;
+        float speed = stunned.speed;
+        stunned.CC();
+        Type("wait 1");
+        stunned.CC();
+        Type("wait 2");
+        Assert.Equal(speed, stunned.speed);
     }
 
     [Fact]
@@ -81,6 +91,32 @@ public class MissionTests : Game
         }
         Assert.Contains(Engine.All, go => go.name == "Aris Charged Beam(Clone)");
         Assert.Contains(Engine.All, go => go.name == "Aris Max Level(Clone)");
+
+        // Pooled grenades come back with a fresh count, shield orbs take the player's damage once,
+        // and Hoshino's last level fires its volley alone.
+        Program.Start();
+        ToMain();
+        Save._pdamage = 1;
+        StartRun();
+        Run.nextExp = new[] { 100000 };
+        Run.health = 100000;
+        Type("click MutsukiCard", "click ShirokoCard", "click ShieldCard", "click ShieldCard");
+        Player player = Find<Player>("Player");
+        player.GetComponentInChildren<Weapon_Mutsuki>().skillTime = 0.5f;
+        player.GetComponentInChildren<Weapon_Shiroko>().skillTime = 0.5f;
+        for (int second = 0; second < 12; second++)
+        {
+            Type("wait 1");
+            Assert.All(Engine.All.Where(go => go.activeSelf && go.name.EndsWith("Grenade(Clone)")), go => Assert.Equal(0, go.GetComponent<Bullet>().per));
+        }
+        ItemData shield = Find<Item>("ShieldCard").data;
+        Bullet orb = Find<Bullet>("Shield Orb(Clone)");
+        Assert.Equal(shield.baseDamage * (1 + shield.damages[1]) * player.damage * (orb.cricheck ? 2 : 1), orb.damage, 3);
+        for (int level = 0; level < 7; level++) Type("click HoshinoCard");
+        Type("wait " + (player.GetComponentInChildren<Weapon_Hoshino>().weaponRate - 0.05f));
+        int pellets = Engine.All.Count(go => go.activeSelf && go.name == "Hoshino Pellet(Clone)");
+        Type("wait 0.1");
+        Assert.Equal(pellets + 1, Engine.All.Count(go => go.activeSelf && go.name == "Hoshino Pellet(Clone)"));
     }
 
     [Fact]
@@ -123,6 +159,8 @@ public class MissionTests : Game
     [Fact]
     public void HealthBelowZeroLosesTheRunAndRetryStartsTheMapAgain()
     {
+        ToMain();
+        Save._pmaxHealth = 20;
         StartRun();
         Run.health = 0.01f;
         Run.nextExp = new[] { 100000 };
@@ -136,6 +174,7 @@ public class MissionTests : Game
         Assert.False(Find<Transform>("Result").gameObject.activeSelf);
         Assert.Equal("clicked Start0", Type("click Start0"));
         Assert.Equal(1, Time.timeScale);
+        Assert.Equal(120, Run.MaxHealth);
     }
 
     [Fact]

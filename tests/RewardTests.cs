@@ -22,6 +22,7 @@ public class RewardTests : Game
     public void BoxesDrawSpecialAndUniqueItemsNeverHeldTwice()
     {
         StartRun();
+        Run.nextExp = new[] { 100000 };
         DropBox(0);
         Type("wait 0.1");
         Assert.Equal(0, Time.timeScale);
@@ -45,6 +46,30 @@ public class RewardTests : Game
         Assert.Equal(Vector3.one, Boxes.uniqBoximage[0].localScale);
         Type("click " + Boxes.uniqItemSlots[0].name, "wait 5.1");
         Assert.False(Named("BoxAnimation").activeSelf);
+
+        // Six special items and three unique ones at most; a box past the cap closes and play goes on.
+        DropBox(1);
+        Type("wait 0.1", "click GoldBox");
+        Type("click " + Boxes.specialItemSlots[4].name);
+        DropBox(1);
+        Type("wait 0.1", "click GoldBox");
+        Assert.Equal(5, Boxes.specialItemSlots.Count);
+        Assert.Equal(1, Time.timeScale);
+        DropBox(0);
+        Type("wait 0.1", "click BlueBox");
+        Type("click " + Boxes.specialItemSlots[5].name);
+        DropBox(0);
+        Type("wait 0.1", "click BlueBox");
+        Assert.Equal(6, Boxes.specialItemSlots.Count);
+        Assert.Equal(1, Time.timeScale);
+        for (int i = 0; i < 3; i++)
+        {
+            DropBox(2);
+            Type("wait 0.1", "click PinkBox");
+            Type("click " + Boxes.uniqItemSlots.Last().name, "wait 5.1");
+        }
+        Assert.Equal(3, Boxes.uniqItemSlots.Count);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -77,6 +102,12 @@ public class RewardTests : Game
         Assert.True(Run.exp >= 1, "the robot pulled the gem in");
         Assert.Contains(Engine.All, go => go.name == "Iroha Tank Shell(Clone)");
         Assert.Contains(Engine.All, go => go.name == "Abydos Gunner(Clone)" || go.name == "Abydos Rider(Clone)" || go.name == "Abydos Rookie(Clone)");
+
+        // They follow a player who walks off in a straight line.
+        Type("move 0 1", "wait 2", "move 0 0", "wait 4");
+        Transform pets = Named("PetBox").transform;
+        Assert.All(Enumerable.Range(0, pets.childCount).Select(pets.GetChild), pet =>
+            Assert.True(Vector3.Distance(pet.position, player.transform.position) < 4, pet.name));
     }
 
     /// <summary>
