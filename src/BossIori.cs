@@ -88,33 +88,33 @@ public class BossIori : EnemyBoss
         Vector2 offset4 = new Vector2(-2.5f, -2.5f);
         // For example, speed 2 with fixedDeltaTime 0.02 gives a 0.8-unit step toward the target.
         // One of four diagonal 2.5-unit offsets is then added.
-        Vector2 dirvec2 = dirvec.normalized * speed * 20f * Time.fixedDeltaTime;
+        Vector2 nextVec = dirvec.normalized * speed * 20f * Time.fixedDeltaTime;
         int ranVec = Random.Range(0, 4);
         switch (ranVec)
         {
             case 0:
-                rigid.MovePosition(rigid.position + dirvec2 + offset1);
+                rigid.MovePosition(rigid.position + nextVec + offset1);
                 break;
             case 1:
-                rigid.MovePosition(rigid.position + dirvec2 + offset2);
+                rigid.MovePosition(rigid.position + nextVec + offset2);
                 break;
             case 2:
-                rigid.MovePosition(rigid.position + dirvec2 + offset3);
+                rigid.MovePosition(rigid.position + nextVec + offset3);
                 break;
             case 3:
-                rigid.MovePosition(rigid.position + dirvec2 + offset4);
+                rigid.MovePosition(rigid.position + nextVec + offset4);
                 break;
         }
         rigid.velocity = Vector2.zero;
         // MovePosition is applied on the next physics step, so the bullet leaves from the position
         // before the move.
-        Vector3 dirvec3 = (Vector3)target.position - transform.position;
-        dirvec3 = dirvec3.normalized;
+        Vector3 fireDir = (Vector3)target.position - transform.position;
+        fireDir = fireDir.normalized;
 
         Transform bullet = GameManager.instance.pool.Get(prefabId).transform;
         bullet.position = transform.position;
-        bullet.rotation = Quaternion.FromToRotation(Vector3.up, dirvec3);
-        bullet.GetComponent<EnemyBullet>().Init(damage, dirvec3);
+        bullet.rotation = Quaternion.FromToRotation(Vector3.up, fireDir);
+        bullet.GetComponent<EnemyBullet>().Init(damage, fireDir);
     }
 
     public void OnTriggerEnter2D(Collider2D collision)
@@ -124,9 +124,9 @@ public class BossIori : EnemyBoss
             return;
         }
         // The damage is read before subtracting, for the floating text.
-        float blat = collision.GetComponent<Bullet>().damage;
+        float hitDamage = collision.GetComponent<Bullet>().damage;
         health -= collision.GetComponent<Bullet>().damage;
-        DamageText(blat);
+        DamageText(hitDamage);
         StartCoroutine(KnockBack());
 
         if (health > 0)

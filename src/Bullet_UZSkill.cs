@@ -34,12 +34,12 @@ public class Bullet_UZSkill : MonoBehaviour
         if (Vector3.Distance(mytransform.position, targetPos) <= 0.1f)
         {
             timer = 0;
-            Movebullet();
+            Explode();
             gameObject.SetActive(false);
         }
         if (timer > 1.35f)
         {
-            Movebullet();
+            Explode();
             timer = 0;
             gameObject.SetActive(false);
         }
@@ -60,7 +60,7 @@ public class Bullet_UZSkill : MonoBehaviour
     }
 
 
-    void Movebullet()
+    void Explode()
     {
 
         AudioManager.instance.PlaySfx(AudioManager.Sfx.Explosion);

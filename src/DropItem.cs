@@ -36,10 +36,10 @@ public class DropItem : MonoBehaviour, ICollectable
     {
         // Exp is granted and the item hidden only if the LevelManager found is tagged Player.
         // Otherwise the pickup stays.
-        LevelManager Player = FindObjectOfType<LevelManager>();
-        if (Player.CompareTag("Player"))
+        LevelManager levelManager = FindObjectOfType<LevelManager>();
+        if (levelManager.CompareTag("Player"))
         {
-            Player.GetExp(exp);
+            levelManager.GetExp(exp);
             gameObject.SetActive(false);
             return;
         }

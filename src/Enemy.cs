@@ -141,17 +141,17 @@ public class Enemy : MonoBehaviour
             return;
         }
         // Damage is read before subtracting, for the floating text.
-        float blat = collision.GetComponent<Bullet>().damage;
+        float hitDamage = collision.GetComponent<Bullet>().damage;
         health -= collision.GetComponent<Bullet>().damage;
         bool criCheck = collision.GetComponent<Bullet>().cricheck;
 
         if (criCheck == true)
         {
-            CriDamageText(blat);
+            CriDamageText(hitDamage);
         }
         else if(criCheck == false)
         {
-            DamageText(blat);
+            DamageText(hitDamage);
         }
         StartCoroutine(KnockBack());
 

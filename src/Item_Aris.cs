@@ -81,9 +81,9 @@ public class Item_Aris : Item
         // weapon cannot level further.
         if (level == data.damages.Length)
         {
-            Transform boomEffect = GameManager.instance.effectPool.Get(2).transform;
-            boomEffect.parent = GameManager.instance.player.transform;
-            boomEffect.localPosition = Vector3.zero;
+            Transform maxLevelEffect = GameManager.instance.effectPool.Get(2).transform;
+            maxLevelEffect.parent = GameManager.instance.player.transform;
+            maxLevelEffect.localPosition = Vector3.zero;
             GetComponent<Button>().interactable = false;
         }
     }

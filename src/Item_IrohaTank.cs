@@ -29,12 +29,12 @@ public class Item_IrohaTank : UniqeItem
     {
         // Same spawn steps as Item_drone: take the pet from PetList, place it under "PetBox" and
         // move it to the player.
-        Transform treid = petlist.Get(prefabId).transform;
+        Transform pet = petlist.Get(prefabId).transform;
 
-        treid.parent = GameObject.Find("PetBox").transform;
-        treid.localScale = Vector3.one;
+        pet.parent = GameObject.Find("PetBox").transform;
+        pet.localScale = Vector3.one;
 
-        treid.position = GameManager.instance.player.transform.position;
+        pet.position = GameManager.instance.player.transform.position;
         transform.localPosition = Vector3.zero;
     }
 }

@@ -23,9 +23,9 @@ public class Item_MariAura : UniqeItem
     public void OnMariClick()
     {
         // Pooled prefab 29 goes under the player at local zero, so the aura moves with the player.
-        Transform treid = GameManager.instance.pool.Get(prefabId).transform;
+        Transform aura = GameManager.instance.pool.Get(prefabId).transform;
 
-        treid.parent = GameManager.instance.player.transform;
-        treid.localPosition = Vector3.zero;
+        aura.parent = GameManager.instance.player.transform;
+        aura.localPosition = Vector3.zero;
     }
 }

@@ -32,12 +32,12 @@ public class Item_RobotAris : UniqeItem
     public void OnClick()
     {
         // "PetBox" must be active, or Find returns null.
-        Transform treid = petlist.Get(prefabId).transform;
+        Transform pet = petlist.Get(prefabId).transform;
 
-        treid.parent = GameObject.Find("PetBox").transform;
-        treid.localScale = Vector3.one;
+        pet.parent = GameObject.Find("PetBox").transform;
+        pet.localScale = Vector3.one;
 
-        treid.position = GameManager.instance.player.transform.position;
+        pet.position = GameManager.instance.player.transform.position;
         // Moves the card back to its local origin.
         transform.localPosition = Vector3.zero;
     }

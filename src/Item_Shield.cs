@@ -43,19 +43,18 @@ public class Item_Shield : Item
         {
             float nextDamage = data.baseDamage;
             int nextCount = 0;
-            // The shield scales baseSpeed by speeds in place of rate, passed through the rate
-            // argument.
-            float nextRate = data.baseSpeed;
+            // The shield scales baseSpeed by speeds in place of rate.
+            float nextSpeed = data.baseSpeed;
             float nextSize = data.baseSize;
             float nextCri = data.baseCri;
 
             nextDamage += data.baseDamage * data.damages[level];
             nextCount += data.counts[level];
-            nextRate *= data.speeds[level];
+            nextSpeed *= data.speeds[level];
             nextCri += data.cris[level];
             nextSize *= data.sizes[level];
 
-            weapon_shield.LevelUp(nextDamage, nextCount, nextRate, nextCri, nextSize);
+            weapon_shield.LevelUp(nextDamage, nextCount, nextSpeed, nextCri, nextSize);
             weapon_shield.level += 1;
         }
 

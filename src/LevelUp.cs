@@ -82,7 +82,7 @@ public class LevelUp : MonoBehaviour
             {
                 // Every slot entry must be set and carry an Item component.
                 GameObject item = getItem[randNum[i]];
-                Item item_1 = item.GetComponent<Item>();
+                Item slotItem = item.GetComponent<Item>();
 
                 if (!getItem.Contains(item))
                 {
@@ -92,13 +92,13 @@ public class LevelUp : MonoBehaviour
                 // A maxed item shows items[4] as a fallback choice, so items needs at least five
                 // entries. Several maxed picks all show that same one, leaving fewer than three
                 // visible choices.
-                if (item_1.level == item_1.data.damages.Length)
+                if (slotItem.level == slotItem.data.damages.Length)
                 {
                     items[4].gameObject.SetActive(true);
                 }
                 else
                 {
-                    item_1.gameObject.SetActive(true);
+                    slotItem.gameObject.SetActive(true);
                 }
 
             }

@@ -27,11 +27,11 @@ public class PetList : MonoBehaviour
         //선택한 풀의 놀고 있는(비활성화 된) 게임 오브젝트 접근
 
         //발견하면? 선택한 게임 오브젝트 필요 없는 것 처럼 처리
-        foreach (GameObject Item in pools[index])
+        foreach (GameObject item in pools[index])
         {
-            if (!Item.activeSelf)
+            if (!item.activeSelf)
             {
-                select = Item;
+                select = item;
                 select.SetActive(true);
                 break;
             }

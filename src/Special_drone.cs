@@ -89,13 +89,13 @@ public class Special_drone : MonoBehaviour
         // was, not to the player.
         Vector2 targetPosition = transform.position;
         float startTime = Time.time;
-        float distance = Vector2.Distance(pooledObject.transform.position, targetPosition);
+        float startDistance = Vector2.Distance(pooledObject.transform.position, targetPosition);
 
         while (Vector2.Distance(pooledObject.transform.position, targetPosition) > 0.1f)
         {
             // With a start distance of 10 and moveSpeed 0.05, the lerp fraction reaches 0.05 after
             // 10 seconds.
-            float progress = (Time.time - startTime) / distance * moveSpeed;
+            float progress = (Time.time - startTime) / startDistance * moveSpeed;
             pooledObject.transform.position = Vector2.Lerp(pooledObject.transform.position, targetPosition, progress);
 
             yield return null;

@@ -104,11 +104,11 @@ public class TalkManager : MonoBehaviour
         // The quest offset is added to the object id, so the same NPC reads different lines at
         // each quest step.
         int questTalkIndex = questManager.GetQuestTalkIndex(id);
-        string talkData = GetTalk(id + questTalkIndex, talkIndex);
+        string talkLine = GetTalk(id + questTalkIndex, talkIndex);
 
 
         //End Talk
-        if(talkData == null)
+        if(talkLine == null)
         {
             isAction = false;
             talkIndex = 0;
@@ -120,14 +120,14 @@ public class TalkManager : MonoBehaviour
 
         if (isNpc)
         {
-            talkText.text = talkData.Split(':')[0];
+            talkText.text = talkLine.Split(':')[0];
             // The text before the colon is shown, and the number after it selects the portrait.
-            portraitImg.sprite = GetPortrait(id, int.Parse(talkData.Split(':')[1]));
+            portraitImg.sprite = GetPortrait(id, int.Parse(talkLine.Split(':')[1]));
             portraitImg.color = new Color(1, 1, 1, 1);
         }
         else
         {
-            talkText.text = talkData;
+            talkText.text = talkLine;
             // Non-NPC text hides the portrait by making it fully transparent, not by disabling the
             // image.
             portraitImg.color = new Color(1, 1, 1, 0);

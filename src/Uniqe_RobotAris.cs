@@ -109,13 +109,13 @@ public class Uniqe_RobotAris : MonoBehaviour
 
         Vector2 targetPosition = transform.position;
         float startTime = Time.time;
-        float distance = Vector2.Distance(pooledObject.transform.position, targetPosition);
+        float startDistance = Vector2.Distance(pooledObject.transform.position, targetPosition);
 
         while (Vector2.Distance(pooledObject.transform.position, targetPosition) > 0.1f)
         {
             // With moveSpeed 0.2 and a start distance of 10, the fraction reaches 0.2 after 10
             // seconds; a start distance of 0.1 or less never enters the loop.
-            float progress = (Time.time - startTime) / distance * moveSpeed;
+            float progress = (Time.time - startTime) / startDistance * moveSpeed;
             pooledObject.transform.position = Vector2.Lerp(pooledObject.transform.position, targetPosition, progress);
 
             yield return null;

@@ -112,19 +112,19 @@ public class Weapon_Shiroko : Weapon
 
         // The side bullets are rotated ±20° around the z axis, the 2D plane normal, so the spread
         // stays in the game plane.
-        Vector3 tartget1 = Quaternion.AngleAxis(20, Vector3.forward) * dir;
+        Vector3 dir2 = Quaternion.AngleAxis(20, Vector3.forward) * dir;
 
         Transform Sbullet2 = GameManager.instance.pool.Get(prefabId).transform;
 
         Sbullet2.position = transform.position;
-        Sbullet2.rotation = Quaternion.FromToRotation(Vector3.up, tartget1);
+        Sbullet2.rotation = Quaternion.FromToRotation(Vector3.up, dir2);
 
-        Vector3 tartget2 = Quaternion.AngleAxis(-20, Vector3.forward) * dir;
+        Vector3 dir3 = Quaternion.AngleAxis(-20, Vector3.forward) * dir;
 
         Transform Sbullet3 = GameManager.instance.pool.Get(prefabId).transform;
 
         Sbullet3.position = transform.position;
-        Sbullet3.rotation = Quaternion.FromToRotation(Vector3.up, tartget2);
+        Sbullet3.rotation = Quaternion.FromToRotation(Vector3.up, dir3);
 
         // One roll decides the centre bullet only. The side bullets never crit.
         float randNum = Random.Range(0.0f, 100.0f);
@@ -140,8 +140,8 @@ public class Weapon_Shiroko : Weapon
             Sbullet1.GetComponent<Bullet_Shiroko>().Init(damage * playerDamage, count, dir, critical, playerSize * size, false);
         }
 
-        Sbullet2.GetComponent<Bullet_Shiroko>().Init(damage * playerDamage, count, tartget1, critical, playerSize * size, false);
-        Sbullet3.GetComponent<Bullet_Shiroko>().Init(damage * playerDamage, count, tartget2, critical, playerSize * size, false);
+        Sbullet2.GetComponent<Bullet_Shiroko>().Init(damage * playerDamage, count, dir2, critical, playerSize * size, false);
+        Sbullet3.GetComponent<Bullet_Shiroko>().Init(damage * playerDamage, count, dir3, critical, playerSize * size, false);
 
         AudioManager.instance.PlaySfx(AudioManager.Sfx.Range);
     }

@@ -124,19 +124,19 @@ public class Weapon_UZ : Weapon
 
         // The side skill shots are rotated ±45°, a wider spread than the Shiroko ±20°. They still
         // receive the centre targetPos.
-        Vector3 target1 = Quaternion.AngleAxis(45, Vector3.forward) * dir;
+        Vector3 dir2 = Quaternion.AngleAxis(45, Vector3.forward) * dir;
 
         Transform UbulletSkill2 = GameManager.instance.pool.Get(skillPrefabId).transform;
 
         UbulletSkill2.position = transform.position;
-        UbulletSkill2.rotation = Quaternion.FromToRotation(Vector3.up, target1);
+        UbulletSkill2.rotation = Quaternion.FromToRotation(Vector3.up, dir2);
 
-        Vector3 target2 = Quaternion.AngleAxis(-45, Vector3.forward) * dir;
+        Vector3 dir3 = Quaternion.AngleAxis(-45, Vector3.forward) * dir;
 
         Transform UbulletSkill3 = GameManager.instance.pool.Get(skillPrefabId).transform;
 
         UbulletSkill3.position = transform.position;
-        UbulletSkill3.rotation = Quaternion.FromToRotation(Vector3.up, target2);
+        UbulletSkill3.rotation = Quaternion.FromToRotation(Vector3.up, dir3);
 
         float randNum = Random.Range(0.0f, 100.0f);
         float playerDamage = GameManager.instance.player.damage;
@@ -153,8 +153,8 @@ public class Weapon_UZ : Weapon
 
         // The side skill shots always use the non-critical 2× damage. Only the centre shot takes
         // the roll.
-        UbulletSkill2.GetComponent<Bullet_UZSkill>().Init(2f * damage * playerDamage, count, target1, critical, 1.2f * playerSize * size, targetPos, false);
-        UbulletSkill3.GetComponent<Bullet_UZSkill>().Init(2f * damage * playerDamage, count, target2, critical, 1.2f * playerSize * size, targetPos, false);
+        UbulletSkill2.GetComponent<Bullet_UZSkill>().Init(2f * damage * playerDamage, count, dir2, critical, 1.2f * playerSize * size, targetPos, false);
+        UbulletSkill3.GetComponent<Bullet_UZSkill>().Init(2f * damage * playerDamage, count, dir3, critical, 1.2f * playerSize * size, targetPos, false);
 
         AudioManager.instance.PlaySfx(AudioManager.Sfx.g_launcher);
     }
