@@ -54,8 +54,7 @@ public class Bullet_MariAura : Bullet
         // becomes 2, then 1.
         if (collision.GetComponent<Enemy>() && enemy.speed >1)
         {
-            float speed = enemy.speed * 0.5f;
-            enemy.speed = speed;
+            enemy.speed = enemy.speed * 0.5f;
         }
     }
 }

@@ -30,15 +30,15 @@ public class Marie : MonoBehaviour
 
         // The ray comes from the mouse position, and only a hit on this object's own collider
         // reacts.
-        var worldPoint = _mainCamera.ScreenPointToRay(Mouse.current.position.ReadValue());
-        var hit = Physics2D.GetRayIntersection(worldPoint);
+        var ray = _mainCamera.ScreenPointToRay(Mouse.current.position.ReadValue());
+        var hit = Physics2D.GetRayIntersection(ray);
 
         if (!hit.collider)
             return ;
 
         if (hit.collider.gameObject == gameObject)
         {
-            if (getItem && getItem)
+            if (getItem)
             {
                 // Check runs on the first 101 clicks, while count is 0 to 100. From the click that
                 // lifts count to 101, image[3] is set.

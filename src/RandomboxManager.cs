@@ -177,7 +177,6 @@ public class RandomboxManager : MonoBehaviour
          do
          {
              int random = UnityEngine.Random.Range(0, spItem.Length);
-             SpecialItem ranitem = spItem[random];
 
              // Equals compares card instances, so only the exact card already held counts as a
              // repeat.
@@ -269,9 +268,6 @@ public class RandomboxManager : MonoBehaviour
                 return;
             }
 
-            SpecialItem ran1 = spItem[ran[0]];
-            SpecialItem ran2 = spItem[ran[1]];
-
             spItem[ran[0]].gameObject.SetActive(true);
             spItem[ran[1]].gameObject.SetActive(true);
 
@@ -307,7 +303,6 @@ public class RandomboxManager : MonoBehaviour
         do
         {
             int random = UnityEngine.Random.Range(0, uniqeItem.Length);
-            UniqeItem ranitem = uniqeItem[random];
 
             if (uniqItemSlots.Any(item => item.Equals(uniqeItem[random])))
             {

@@ -9,9 +9,7 @@ public class SceneChange : MonoBehaviour
     /// </summary>
     public void LoadScene()
     {
-        string button = gameObject.name;
-
-        switch (button)
+        switch (gameObject.name)
         {
             case "Main":
                 SceneManager.LoadScene(1);

@@ -15,13 +15,12 @@ public class ShopBt_State : ShopButton
     /// </summary>
     private void LateUpdate()
     {
-        UPdateee();
+        StateCheck();
     }
 
-    private void UPdateee()
+    private void StateCheck()
     {
-        int cc = int.Parse(costCount.text);
-        cost = cc;
+        cost = int.Parse(costCount.text);
 
         // Reaching level 20 disables the button. StateShopManager's purchase methods apply no
         // level cap.
@@ -37,9 +36,9 @@ public class ShopBt_State : ShopButton
         {
             // For example, a cost of 5 at level 3 becomes a cost of 6 at level 4.
             int count = int.Parse(stateCount.text);
-            int costCount2 = int.Parse(costCount.text);
+            int costNum = int.Parse(costCount.text);
 
-            costCount2++;
+            costNum++;
             count++;
             cost ++;
 
@@ -49,7 +48,7 @@ public class ShopBt_State : ShopButton
             }
             
             stateCount.text = count.ToString();
-            costCount.text = costCount2.ToString();
+            costCount.text = costNum.ToString();
         }
         else
         {

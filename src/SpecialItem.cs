@@ -33,8 +33,6 @@ public class SpecialItem : MonoBehaviour
         // string.Format without arguments turns "{{" into "{" and throws FormatException on
         // placeholders such as "{0}".
         textDesc.text = string.Format(data.itemDesc);
-        textDesc.text = string.Format(data.itemDesc);
-        textDesc.text = string.Format(data.itemDesc);
     }
 
     

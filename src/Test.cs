@@ -14,10 +14,10 @@ public class Test : MonoBehaviour
         // The Rigidbody2D must be fetched before Shot, which writes its velocity.
         rigid = GetComponent<Rigidbody2D>();
         Shot();
-        TTEe();
+        LogTenTimes();
     }
 
-    void TTEe()
+    void LogTenTimes()
     {
         for(int i=0; i<10; i++)
         {
@@ -28,7 +28,7 @@ public class Test : MonoBehaviour
     public void Shot()
     {
         Vector3 dir = tagetpos.position - transform.position;
-        dir = dir.normalized;;
+        dir = dir.normalized;
 
         // This rotates the aim 45° counter-clockwise around z, the same spread rotation the UZ max
         // skill uses.

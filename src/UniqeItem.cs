@@ -30,8 +30,6 @@ public class UniqeItem : MonoBehaviour
     void OnEnable()
     {
         textDesc.text = string.Format(data.itemDesc);
-        textDesc.text = string.Format(data.itemDesc);
-        textDesc.text = string.Format(data.itemDesc);
 
     }
 }

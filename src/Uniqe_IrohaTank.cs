@@ -31,23 +31,19 @@ public class Uniqe_IrohaTank : Weapon
         anim.SetTrigger("Move");
 
         Vector3 targetPos = player.scanner.nearestTarget.position; //위치
-        // The bullet is placed directly on the target rather than fired from the tank.
+        // The bullet is placed directly on the target rather than fired from the randomValue.
         Transform bullet = GameManager.instance.pool.Get(prefabId).transform; //가져옴
         bullet.position = targetPos;
         // The roll from 0 to 100 is read against critical as a percent, and a crit passes double
         // damage.
-        float tank = UnityEngine.Random.Range(0f, 100f);
-        if (tank < critical)
+        float randomValue = UnityEngine.Random.Range(0f, 100f);
+        if (randomValue < critical)
         {
-            {
-                bullet.GetComponent<Bullet_IrohaTank>().Init(2 * damage * GameManager.instance.player.damage, critical, size, true);
-            }
+            bullet.GetComponent<Bullet_IrohaTank>().Init(2 * damage * GameManager.instance.player.damage, critical, size, true);
         }
-        if (tank > critical)
+        if (randomValue > critical)
         {
-            {
-                bullet.GetComponent<Bullet_IrohaTank>().Init(damage * GameManager.instance.player.damage, critical, size, false);
-            }
+            bullet.GetComponent<Bullet_IrohaTank>().Init(damage * GameManager.instance.player.damage, critical, size, false);
         }
 
 

@@ -25,7 +25,7 @@ public class Weapon_Aris : Weapon
 
         // The skill timer only advances at max level, so the first skill comes skillTime seconds
         // after reaching it.
-        if (level == (maxLevel))
+        if (level == maxLevel)
         {
             skillTimer += Time.deltaTime;
 
@@ -79,17 +79,17 @@ public class Weapon_Aris : Weapon
         // quarter of shots.
         float rand = Random.Range(0f, 100f);
 
-        float size = GameManager.instance.player.size;
-        float damage = GameManager.instance.player.damage;
+        float playerSize = GameManager.instance.player.size;
+        float playerDamage = GameManager.instance.player.damage;
         if (rand < critical)
         {
             // Crit doubles damage: weapon 10 times player 1.2 times 2 gives 24.
-            bullet.GetComponent<Bullet_Aris>().Init(2 * this.damage * damage, this.count, direction, critical, size * this.size, true);
+            bullet.GetComponent<Bullet_Aris>().Init(2 * this.damage * playerDamage, this.count, direction, critical, playerSize * this.size, true);
         }
 
         if (rand > critical)
         {
-            bullet.GetComponent<Bullet_Aris>().Init(this.damage * damage, this.count, direction, critical, size * this.size, false);
+            bullet.GetComponent<Bullet_Aris>().Init(this.damage * playerDamage, this.count, direction, critical, playerSize * this.size, false);
         }
 
         AudioManager.instance.PlaySfx(AudioManager.Sfx.arisShot);
@@ -113,16 +113,16 @@ public class Weapon_Aris : Weapon
 
         float rand = Random.Range(0f, 100f);
 
-        float size = GameManager.instance.player.size;
-        float damage = GameManager.instance.player.damage;
+        float playerSize = GameManager.instance.player.size;
+        float playerDamage = GameManager.instance.player.damage;
         if (rand < critical)
         {
             // The skill deals 4x on a crit and 3x otherwise; 10 times 1.2 gives 48 or 36.
-            bullet.GetComponent<Bullet_Aris>().Init(4 * this.damage * damage, this.count, direction, critical, size * this.size, true);
+            bullet.GetComponent<Bullet_Aris>().Init(4 * this.damage * playerDamage, this.count, direction, critical, playerSize * this.size, true);
         }
         if(rand > critical)
         {
-            bullet.GetComponent<Bullet_Aris>().Init(3 * this.damage * damage, this.count, direction, critical, size * this.size, false);
+            bullet.GetComponent<Bullet_Aris>().Init(3 * this.damage * playerDamage, this.count, direction, critical, playerSize * this.size, false);
         }
 
         AudioManager.instance.PlaySfx(AudioManager.Sfx.arisSkill);

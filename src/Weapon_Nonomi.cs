@@ -36,8 +36,7 @@ public class Weapon_Nonomi : Weapon
     }
 
     /// <summary>
-    /// This coroutine is never started in the shown code. Bursts come from the Invoke chain in
-    /// NonomiShot.
+    /// This coroutine is never started. Bursts come from the Invoke chain in NonomiShot.
     /// </summary>
     IEnumerator Shot()
     {
