@@ -142,13 +142,14 @@ public class BossIori : EnemyBoss
             spriter.sortingOrder = 1;
             anim.SetBool("Dead", true);
             GameManager.instance.kill++;
-            // A running ExSkill would keep moving and firing the dead boss.
-            StopAllCoroutines();
 
             // Only a death with the second-phase animator drops a box. The kill count and KillExp
             // still run on both deaths.
             if(anim.runtimeAnimatorController.Equals(animCon2))
             {
+                // A running ExSkill would keep moving and firing the dead boss. The first death
+                // keeps its coroutines, so a running stun still gives the speed back.
+                StopAllCoroutines();
                 drop.DropBox();
             }
 

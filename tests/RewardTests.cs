@@ -132,12 +132,18 @@ public class RewardTests : Game
         Vector3 start = boss.transform.position;
         Type("wait 1");
         Assert.True(Vector3.Distance(boss.transform.position, Run.player.transform.position) < Vector3.Distance(start, Run.player.transform.position));
+        float speed = boss.speed;
+        boss.CC();
         Hit();
         Assert.False(boss.isLive);
         Type("wait 1");
         Assert.True(boss.isLive);
         Assert.Equal(boss.maxHealth, boss.health, 0);
         Assert.Same(boss.animCon2, boss.anim.runtimeAnimatorController);
+        start = boss.transform.position;
+        Type("wait 1");
+        Assert.Equal(speed, boss.speed);
+        Assert.True(Vector3.Distance(boss.transform.position, Run.player.transform.position) < Vector3.Distance(start, Run.player.transform.position));
         float health = Run.health;
         Type("wait 8");
         Assert.Contains(Engine.All, go => go.name == "Enemy Bullet(Clone)");
